@@ -260,9 +260,9 @@ namespace Location.Droid.Services
 
             if (status == "ACK")
             {
-                // Any of these three acknowledgements ends tracking: the stored launchArgs is
-                // cleared and the Play Services client is disconnected.
-                if (proc == "postoperpos" || proc == "postoperpos_callcomplete" || proc == "postoperpos_cancelcall")
+                // An acknowledgement that the call is complete or cancelled ends tracking: the
+                // stored launchArgs is cleared and the Play Services client is disconnected.
+                if (proc == "postoperpos_callcomplete" || proc == "postoperpos_cancelcall")
                 {
                     Bug("Received Stop From PostoperPos");
                     SaveDetail("", "launchArgs");
@@ -496,7 +496,7 @@ namespace Location.Droid.Services
 
                 // The query selects the log endpoint; the body is UTF-8 form data whose value
                 // EmailLog has already URL-encoded.
-                byte[] responseArray = webClient.UploadData(new System.Uri(GetDetail("ServerURL") + "?qr=reflectapperr"), "POST", postArray);
+                byte[] responseArray = webClient.UploadData(new System.Uri(GetDetail("ServerURL") + "qr=reflectapperr"), "POST", postArray);
                 string serverResponse = System.Text.Encoding.UTF8.GetString(responseArray);
                 System.Console.WriteLine("SERVICE: " + serverResponse);
                 return serverResponse;

@@ -93,8 +93,8 @@ namespace Android
         {
             var watch = System.Diagnostics.Stopwatch.StartNew();
             int quiet = 0;
-            while (quiet < 4 && watch.ElapsedMilliseconds < timeoutMs) {
-                Thread.Sleep(50);
+            while (quiet < 5 && watch.ElapsedMilliseconds < timeoutMs) {
+                Thread.Sleep(10);
                 ThreadPool.GetAvailableThreads(out int available, out _);
                 ThreadPool.GetMaxThreads(out int max, out _);
                 int busy = max - available - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
