@@ -201,6 +201,7 @@ namespace Android.Support.V4.App
         public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode)
         {
             Console.WriteLine("Device: the app asks for " + string.Join(", ", permissions));
+            Device.Asked.AddRange(permissions);
             Device.Post(() => activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(activity.CheckSelfPermission).ToArray()));
         }
     }

@@ -24,6 +24,7 @@ namespace Android
         static readonly Dictionary<string, SharedPreferences> preferences = new Dictionary<string, SharedPreferences>();
         static readonly Dictionary<Type, Service> services = new Dictionary<Type, Service>();
         static int pending;
+        static int hostThreads;
         static int startId;
         static string dataFolder = Environment.GetEnvironmentVariable("DEVICE_DATA") ?? Path.Combine(Path.GetTempPath(), "android-device");
 
@@ -44,6 +45,8 @@ namespace Android
         public static Java.Util.Locale Locale = Java.Util.Locale.FromCulture(CultureInfo.CurrentCulture);
         /// <summary>The URLs that the browser was opened at.</summary>
         public static readonly List<string> Browsed = new List<string>();
+        /// <summary>The permissions that the app asked the user for.</summary>
+        public static readonly List<string> Asked = new List<string>();
 
         public static IEnumerable<Service> Services
         {
@@ -61,6 +64,7 @@ namespace Android
         /// <summary>Opens the activity for the intent as the launcher does: creates it, sets its Intent and calls OnCreate on the main thread.</summary>
         public static T Launch<T>(Intent intent) where T : Activity, new()
         {
+            hostThreads = BusyThreads();
             T activity = null;
             RunOnMain(() => {
                 activity = new T();
@@ -85,21 +89,27 @@ namespace Android
                 lock (preferences) { preferences.Clear(); }
                 Android.Gms.Location.LocationServices.Forget();
                 Browsed.Clear();
+                Asked.Clear();
             });
         }
 
-        /// <summary>Waits until the main thread has nothing left to run and no pool thread is busy, or the timeout passes.</summary>
+        /// <summary>Waits until the main thread has nothing left to run and no pool thread is busy but those that the host kept busy when it launched the app, or the timeout passes.</summary>
         public static void Idle(int timeoutMs = 60000)
         {
             var watch = System.Diagnostics.Stopwatch.StartNew();
             int quiet = 0;
             while (quiet < 5 && watch.ElapsedMilliseconds < timeoutMs) {
                 Thread.Sleep(10);
-                ThreadPool.GetAvailableThreads(out int available, out _);
-                ThreadPool.GetMaxThreads(out int max, out _);
-                int busy = max - available - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
-                quiet = pending > 0 || ThreadPool.PendingWorkItemCount > 0 || busy > 0 ? 0 : quiet + 1;
+                quiet = pending > 0 || ThreadPool.PendingWorkItemCount > 0 || BusyThreads() > hostThreads ? 0 : quiet + 1;
             }
+        }
+
+        /// <summary>Pool threads busy with other work than the caller's own.</summary>
+        static int BusyThreads()
+        {
+            ThreadPool.GetAvailableThreads(out int available, out _);
+            ThreadPool.GetMaxThreads(out int max, out _);
+            return max - available - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
         }
 
         internal static bool OnMainThread
