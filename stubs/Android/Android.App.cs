@@ -44,7 +44,6 @@ namespace Android.App
 
     public enum StartCommandResult
     {
-        NotSticky = 2,
         Sticky = 1
     }
 
