@@ -4,7 +4,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
@@ -112,12 +111,10 @@ namespace Android.App
         /// <summary>Reads Resources/layout/NAME.axml, NAME being the layout's constant in the app's Resource.Layout, and keeps the views that it gives an id.</summary>
         public void SetContentView(int layoutResID)
         {
-            string folder = Path.GetDirectoryName(GetType().Assembly.Location);
-            XNamespace android = "http://schemas.android.com/apk/res/android";
-            var layout = XDocument.Load(Path.Combine(folder, "Resources", "layout", ResourceName("Layout", layoutResID) + ".axml"));
+            XDocument layout = LoadPackageXml("Resources", "layout", ResourceName("Layout", layoutResID) + ".axml");
             views.Clear();
             foreach (XElement element in layout.Descendants()) {
-                string id = (string)element.Attribute(android + "id");
+                string id = (string)element.Attribute(AndroidXml + "id");
                 if (id == null || !id.StartsWith("@+id/")) {
                     continue;
                 }

@@ -16,6 +16,8 @@ namespace Android.Content
 {
     public class Context : Java.Lang.Object
     {
+        internal static readonly XNamespace AndroidXml = "http://schemas.android.com/apk/res/android";
+
         public Resources Resources { get; } = new Resources();
 
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
@@ -36,11 +38,15 @@ namespace Android.Content
         /// <summary>Granted only for a permission that the app's manifest declares and that the device grants.</summary>
         public Permission CheckSelfPermission(string permission)
         {
-            string manifest = Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "Properties", "AndroidManifest.xml");
-            XNamespace android = "http://schemas.android.com/apk/res/android";
-            bool declared = XDocument.Load(manifest).Root.Elements("uses-permission").Any(e => (string)e.Attribute(android + "name") == permission);
+            bool declared = LoadPackageXml("Properties", "AndroidManifest.xml").Root.Elements("uses-permission").Any(e => (string)e.Attribute(AndroidXml + "name") == permission);
             bool granted = permission != Android.Manifest.Permission.AccessFineLocation || Device.LocationGranted;
             return declared && granted ? Permission.Granted : Permission.Denied;
+        }
+
+        /// <summary>Reads an XML file of the app's package, which lies beside the app's assembly.</summary>
+        internal XDocument LoadPackageXml(params string[] path)
+        {
+            return XDocument.Load(Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), Path.Combine(path)));
         }
     }
 
