@@ -164,16 +164,22 @@ namespace Location.Droid {
                     Bug("Has No Launch Args, Attempting fireupapp.html");
 
                     try {
-                        //missing arguments, try to set up the app
-                        if (CheckFireUp() == false) {
-                            Bug("Fire Up Yes");
-                            FireUpURL = "https://www.towing.example/tows/fireupapp" + GetLanguage() + ".html";
-                            Android.Net.Uri uri = Android.Net.Uri.Parse(FireUpURL);
-                            var intent = new Intent(Intent.ActionView, uri);
-                            StartActivity(intent);
-                        } else {
-                            Bug("Fire Up No");
-                        }
+                        //missing arguments, try to set up the app, asking the server off the UI thread
+                        ThreadPool.QueueUserWorkItem(o => {
+                            try {
+                                if (CheckFireUp() == false) {
+                                    Bug("Fire Up Yes");
+                                    FireUpURL = "https://www.towing.example/tows/fireupapp" + GetLanguage() + ".html";
+                                    Android.Net.Uri uri = Android.Net.Uri.Parse(FireUpURL);
+                                    var intent = new Intent(Intent.ActionView, uri);
+                                    StartActivity(intent);
+                                } else {
+                                    Bug("Fire Up No");
+                                }
+                            } catch (Exception ex) {
+                                Bug("Failed To Launch Safari: " + ex.ToString());
+                            }
+                        });
 
                         var version = "&ver=" + this.rtVersion;
                         SaveDetail(version, "version");
@@ -195,7 +201,7 @@ namespace Location.Droid {
 
                 }
 
-                EmailLog(false);
+                ThreadPool.QueueUserWorkItem(o => EmailLog(false));
 
             } catch (Exception ex) {
                 Bug("Main Routine Failed: " + ex.ToString());
@@ -272,7 +278,7 @@ namespace Location.Droid {
         }
         public string ServerPost(string log) {
             try {
-                WebClient wc = new WebClient();
+                using WebClient wc = new WebClient();
                 string inData = log;
                 byte[] dataToBePOSTed = Encoding.UTF8.GetBytes(inData);
                 byte[] result = wc.UploadData(GetDetail("ServerURL") + "qr=reflectapperr", "POST", dataToBePOSTed);
@@ -316,6 +322,7 @@ namespace Location.Droid {
             DateTime dayAndTime = System.DateTime.Now;
             endwait = endwait.AddSeconds(delay); //# of sec you wait...
             while (dayAndTime < endwait) {
+                Thread.Sleep(endwait - dayAndTime);
                 dayAndTime = System.DateTime.Now;
             }
         }
@@ -323,13 +330,14 @@ namespace Location.Droid {
             string lResponse = "";
             string loginCompanyQuery = "qr=logincompany" + tokenid;
             Bug("logincompany Query: " + loginCompanyQuery);
-            try {
-                lResponse = ServerGet(loginCompanyQuery);
-            } catch (Exception ex) {
-                Bug("Login Company Failed, Retrying: " + ex.ToString());
-                this.WaitForRetry();
-                LoginCompanyAsync(tokenid, cid, prv);
-                return;
+            while (true) {
+                try {
+                    lResponse = ServerGet(loginCompanyQuery);
+                    break;
+                } catch (Exception ex) {
+                    Bug("Login Company Failed, Retrying: " + ex.ToString());
+                    this.WaitForRetry();
+                }
             }
             Bug("Logincompany Response received");
 
@@ -350,6 +358,7 @@ namespace Location.Droid {
                 } catch (Exception ex) {
                     Bug("Login Company Failed To Get Json Response: " + ex.Message);
                     EmailLog(true);
+                    return;
                 }
                 SaveDetail(lResponseJson.GuidSecret, "secret");
                 SaveDetail(lResponseJson.encComGUID, "comguid");
@@ -371,13 +380,14 @@ namespace Location.Droid {
             string response = "";
             string getcallQuery = "qr=getcall" + tokenid + cid + prv;
             Bug("getcall Query: " + getcallQuery);
-            try {
-                response = ServerGet(getcallQuery);
-            } catch (Exception ex) {
-                Bug("Get Call Failed, Retrying: " + ex.ToString());
-                this.WaitForRetry();
-                GetCallAsync(tokenid, cid, prv);
-                return;
+            while (true) {
+                try {
+                    response = ServerGet(getcallQuery);
+                    break;
+                } catch (Exception ex) {
+                    Bug("Get Call Failed, Retrying: " + ex.ToString());
+                    this.WaitForRetry();
+                }
             }
 
             Bug("getcall Response: " + response);
@@ -399,6 +409,7 @@ namespace Location.Droid {
                 } catch (Exception ex) {
                     Bug("Get Call Failed To Get Json Response: " + ex.Message);
                     EmailLog(true);
+                    return;
                 }
 
                 SaveDetail(getCallResponse.encOperGUID.ToString(), "operguid");
@@ -488,7 +499,9 @@ namespace Location.Droid {
             if (this.debugMode == true) {
                 Console.WriteLine(msg);
                 if (postLogToServer == true) {
-                    debugLog = debugLog + this.getTimeStamp() + ": " + msg + this.debugNewLine;
+                    lock (this) {
+                        debugLog = debugLog + this.getTimeStamp() + ": " + msg + this.debugNewLine;
+                    }
                     Console.WriteLine("Telsarix:Debug Log Size: " + debugLog.Length.ToString());
 
                     if (this.debugLog.Length > 65534) {
@@ -564,12 +577,18 @@ namespace Location.Droid {
             } else {
                 Bug("CheckFireUp ERR, FireUpApp Run");
                 SuppressFireUpResponse suppressResponse = JsonConvert.DeserializeObject<SuppressFireUpResponse>(response);
-                this.FireUpURL = suppressResponse.ErrorDesc.ToString();
+                this.FireUpURL = suppressResponse?.ErrorDesc ?? this.FireUpURL;
                 return false;
             }
         }
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) {
+            if (grantResults.Length > 0 && grantResults[0] == Permission.Granted) {
+                Bug("Calling StartService");
+                Android.App.Application.Context.StartService(new Intent(Android.App.Application.Context, typeof(LocationService)));
+                this.locationServiceConnection = new LocationServiceConnection(null);
+                Android.App.Application.Context.BindService(new Intent(Android.App.Application.Context, typeof(LocationService)), locationServiceConnection, Bind.AutoCreate);
+            }
             App.Current.LocationServiceConnected += (object sender, ServiceConnectedEventArgs e) => {
                 Bug("ServiceConnected Event Raised");
                 // notifies us of location changes from the system

@@ -10,7 +10,7 @@ namespace Location.Droid
     {
         public string ServerGet(string query)
         {
-            WebClient wc = new WebClient();
+            using WebClient wc = new WebClient();
             return wc.DownloadString(MakeRequest(query));
         }
     }
@@ -22,7 +22,7 @@ namespace Location.Droid.Services
     {
         public string ServerGet(string query)
         {
-            WebClient webClient = new WebClient();
+            using WebClient webClient = new WebClient();
             return webClient.DownloadString(MakeRequest(query));
         }
     }

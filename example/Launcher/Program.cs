@@ -1,7 +1,8 @@
 /*
  * Plays Android's part and no more: opens MainActivity for a link (none: from the home screen),
  * then pushes each line "lat,lng" of standard input to the device as a GPS fix.
- * Options: --data DIR (DEVICE_DATA), --sdk N (DEVICE_SDK), --deny-location (DEVICE_LOCATION=denied).
+ * Options: --data DIR (DEVICE_DATA), --sdk N (DEVICE_SDK), --deny-location (DEVICE_LOCATION=denied),
+ * --ask-location (DEVICE_LOCATION=ask: the user grants location when the app asks).
  */
 using System;
 using System.Globalization;
@@ -16,6 +17,7 @@ for (int i = 0; i < args.Length; i++) {
         case "--data": Device.DataFolder = args[++i]; break;
         case "--sdk": Device.SdkInt = int.Parse(args[++i]); break;
         case "--deny-location": Device.LocationGranted = false; break;
+        case "--ask-location": Device.LocationGranted = false; Device.GrantWhenAsked = true; break;
         default: link = args[i]; break;
     }
 }

@@ -19,6 +19,7 @@ using Android.Net;
 using Newtonsoft.Json;
 using System.Net;
 using System;
+using System.Globalization;
 using System.Text;
 using System.Security.Cryptography;
 
@@ -152,9 +153,15 @@ namespace Location.Droid.Services
         {
             base.OnDestroy();
 
-            // Stops delivery to this listener so no fixes reach a destroyed service.
-            LocationServices.FusedLocationApi
-                .RemoveLocationUpdates(apiClient, this);
+            // Stops delivery to this listener so no fixes reach a destroyed service, then ends the
+            // connection; a client that PostOperPos disconnected, or that never connected, has no
+            // updates to remove.
+            if (apiClient.IsConnected)
+            {
+                LocationServices.FusedLocationApi
+                    .RemoveLocationUpdates(apiClient, this);
+            }
+            apiClient.Disconnect();
 
             Bug("Service has been terminated");
         }
@@ -215,8 +222,8 @@ namespace Location.Droid.Services
         public void PostOperPos()
         {
 
-            string slng = "&lng=" + lng.ToString();
-            string slat = "&lat=" + lat.ToString();
+            string slng = "&lng=" + lng.ToString(CultureInfo.InvariantCulture);
+            string slat = "&lat=" + lat.ToString(CultureInfo.InvariantCulture);
 
             Bug("Lat,Lng For Post: " + slng + ", " + slat);
 
@@ -488,7 +495,7 @@ namespace Location.Droid.Services
             try
             {
 
-                WebClient webClient = new WebClient();
+                using WebClient webClient = new WebClient();
 
                 var postValue = "apperr=" + log;
 

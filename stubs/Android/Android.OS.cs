@@ -197,11 +197,12 @@ namespace Android.Support.V4.App
 {
     public static class ActivityCompat
     {
-        /// <summary>The user answers with the device's grants, through the activity's OnRequestPermissionsResult on the main thread.</summary>
+        /// <summary>The user answers, granting them if the device says so, through the activity's OnRequestPermissionsResult on the main thread.</summary>
         public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode)
         {
             Console.WriteLine("Device: the app asks for " + string.Join(", ", permissions));
             Device.Asked.AddRange(permissions);
+            Device.LocationGranted |= Device.GrantWhenAsked;
             Device.Post(() => activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(activity.CheckSelfPermission).ToArray()));
         }
     }

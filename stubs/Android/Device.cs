@@ -40,9 +40,18 @@ namespace Android
             set { lock (preferences) { dataFolder = value; preferences.Clear(); } }
         }
         public static int SdkInt = int.TryParse(Environment.GetEnvironmentVariable("DEVICE_SDK"), out int sdk) ? sdk : 28;
-        /// <summary>Whether the user grants ACCESS_FINE_LOCATION when the app has it or asks for it.</summary>
-        public static bool LocationGranted = Environment.GetEnvironmentVariable("DEVICE_LOCATION") != "denied";
-        public static Java.Util.Locale Locale = Java.Util.Locale.FromCulture(CultureInfo.CurrentCulture);
+        /// <summary>Whether the app holds ACCESS_FINE_LOCATION: DEVICE_LOCATION unset.</summary>
+        public static bool LocationGranted = Environment.GetEnvironmentVariable("DEVICE_LOCATION") == null;
+        /// <summary>Whether the user grants the permissions that the app asks for: DEVICE_LOCATION=ask.</summary>
+        public static bool GrantWhenAsked = Environment.GetEnvironmentVariable("DEVICE_LOCATION") == "ask";
+        static Java.Util.Locale locale = Java.Util.Locale.FromCulture(CultureInfo.CurrentCulture);
+
+        /// <summary>The device's language; the app's culture follows it.</summary>
+        public static Java.Util.Locale Locale
+        {
+            get { return locale; }
+            set { locale = value; CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(value.ToString().Replace('_', '-')); }
+        }
         /// <summary>The URLs that the browser was opened at.</summary>
         public static readonly List<string> Browsed = new List<string>();
         /// <summary>The permissions that the app asked the user for.</summary>

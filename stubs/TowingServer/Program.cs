@@ -1,8 +1,8 @@
 /*
  * Stands in for the towing server on this machine: serves /appserver and /sandbox/appserver over
  * HTTPS on 127.0.0.1:443 for www.towing.example, with a self-signed certificate made at start and
- * written to CertificatePath. Its data is read from a JSON file on each request; what it receives is
- * printed and kept in Hits.
+ * written to CertificatePath. Its data, the answers' delay included, is read from a JSON file on each
+ * request; what it receives is printed and kept in Hits.
  */
 using System;
 using System.Collections.Concurrent;
@@ -14,6 +14,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.Json;
+using System.Text.Json.Serialization;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -33,6 +34,8 @@ namespace TowingServer
         public string encComGUID { get; set; }
         public string GuidSecret { get; set; }
         public string CompanyName { get; set; }
+        /// <summary>The login reply's other fields, as the data file gives them.</summary>
+        [JsonExtensionData] public Dictionary<string, object> Fields { get; set; }
     }
 
     public class Call
@@ -42,11 +45,15 @@ namespace TowingServer
         public string encOperGUID { get; set; }
         public double CallStatus { get; set; }
         public int CycleTime { get; set; }
+        /// <summary>The getcall reply's other fields, as the data file gives them.</summary>
+        [JsonExtensionData] public Dictionary<string, object> Fields { get; set; }
     }
 
     public class Data
     {
         public bool SuppressFireUp { get; set; }
+        /// <summary>How long each answer takes, as on a slow network.</summary>
+        public int DelayMs { get; set; }
         public List<Company> Companies { get; set; } = new List<Company>();
         public List<Call> Calls { get; set; } = new List<Call>();
     }
@@ -72,6 +79,7 @@ namespace TowingServer
             builder.Logging.ClearProviders();
             builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, 443, listen => listen.UseHttps(certificate)));
             WebApplication app = builder.Build();
+            app.Use(async (context, next) => { await Task.Delay(Load().DelayMs); await next(); });
             foreach (string path in new[] { "/appserver", "/sandbox/appserver" }) {
                 app.MapGet(path, (HttpRequest request) => Answer(Get(request)));
                 app.MapPost(path, async (HttpRequest request) => Answer(await Post(request)));
@@ -156,6 +164,9 @@ namespace TowingServer
                     login["GuidSecret"] = company.GuidSecret;
                     login["encTokenID"] = company.tokenid;
                     login["CompanyName"] = company.CompanyName;
+                    foreach (var field in company.Fields ?? new Dictionary<string, object>()) {
+                        login[field.Key] = field.Value;
+                    }
                     return login;
                 case "getcall":
                     Call call = data.Calls.FirstOrDefault(c => c.tokenid == q["tokenid"] && c.cid == q["cid"]);
@@ -166,6 +177,9 @@ namespace TowingServer
                     found["encOperGUID"] = call.encOperGUID;
                     found["CallStatus"] = call.CallStatus;
                     found["CycleTime"] = call.CycleTime;
+                    foreach (var field in call.Fields ?? new Dictionary<string, object>()) {
+                        found[field.Key] = field.Value;
+                    }
                     return found;
                 case "postoperpos":
                     Call posted = data.Calls.FirstOrDefault(c => c.encOperGUID == q["oid"]);

@@ -37,6 +37,7 @@ namespace Location.Droid.Tests
             Device.Locale = new Java.Util.Locale("en", "US");
             Device.SdkInt = 28;
             Device.LocationGranted = true;
+            Device.GrantWhenAsked = false;
             WriteData(2);
             Server.Hits.Clear();
         }
@@ -46,13 +47,14 @@ namespace Location.Droid.Tests
             Device.Idle();
         }
 
-        protected static void WriteData(double callStatus, bool suppressFireUp = false)
+        protected static void WriteData(double callStatus, bool suppressFireUp = false, Action<Data> change = null)
         {
             var data = new Data {
                 SuppressFireUp = suppressFireUp,
                 Companies = { new Company { tokenid = "T1", encComGUID = "COM1", GuidSecret = "S1", CompanyName = "Test Towing" } },
                 Calls = { new Call { tokenid = "T1", cid = "C1", encOperGUID = "OP1", CallStatus = callStatus, CycleTime = 1000 } }
             };
+            change?.Invoke(data);
             File.WriteAllText(dataPath, JsonSerializer.Serialize(data));
         }
 

@@ -1,7 +1,10 @@
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Android;
+using Android.Content;
 using Location.Droid.Services;
 using TowingServer;
 using Xunit;
@@ -33,6 +36,13 @@ namespace Location.Droid.Tests
             MainActivity rejected = Launch("nettelsarixtelsarix://open?tokenid=T9&cid=C1");
             Assert.Equal("", rejected.GetDetail("launchArgs"));
             Assert.StartsWith("VERSION-XAMARIN-1.4.4", Received("reflectapperr").Single().Log);
+
+            // An ACK whose fields don't fit the login reply is reported, and the call is not fetched.
+            WriteData(2, change: d => d.Companies[0].Fields = new Dictionary<string, object> { ["VehicleYear"] = null });
+            Server.Hits.Clear();
+            Launch(Link + "&dbg=1");
+            Assert.Empty(Received("getcall"));
+            Assert.Contains(Received("reflectapperr"), h => h.Log.Contains("Login Company Failed To Get Json Response"));
         }
 
         [Theory]
@@ -58,11 +68,25 @@ namespace Location.Droid.Tests
         }
 
         [Fact]
-        public void TrackingPostsOncePerCycleUntilCallIsComplete()
+        public void GetCallAckThatDoesNotFitIsReportedAndStartsNoService()
         {
+            WriteData(2, change: d => d.Calls[0].Fields = new Dictionary<string, object> { ["VehicleYear"] = null });
+
             MainActivity activity = Launch(Link + "&dbg=1");
 
-            Fix(1, 2);
+            Assert.Equal("", activity.GetDetail("canpost"));
+            Assert.Empty(Device.Services);
+            Assert.Contains(Received("reflectapperr"), h => h.Log.Contains("Get Call Failed To Get Json Response"));
+        }
+
+        [Fact]
+        public void TrackingPostsOncePerCycleUntilCallIsComplete()
+        {
+            // A language that writes decimals with a comma still posts them with a point.
+            Device.Locale = new Java.Util.Locale("fr", "FR");
+            MainActivity activity = Launch(Link + "&dbg=1");
+
+            Fix(1.5, 2);
             Fix(3, 4);
             Thread.Sleep(1100);
             Fix(5, 6);
@@ -73,8 +97,8 @@ namespace Location.Droid.Tests
             Fix(9, 10);
 
             var posts = Received("postoperpos");
-            Assert.StartsWith("qr=postoperpos&oid=OP1&cid=C1&lat=1&lng=2&", posts[0].Query);
-            Assert.Equal(new[] { "1,2", "5,6", "7,8" }, posts.Select(h => Regex.Match(h.Query, "lat=([^&]*)&lng=([^&]*)")).Select(m => m.Groups[1] + "," + m.Groups[2]));
+            Assert.StartsWith("qr=postoperpos&oid=OP1&cid=C1&lat=1.5&lng=2&", posts[0].Query);
+            Assert.Equal(new[] { "1.5,2", "5,6", "7,8" }, posts.Select(h => Regex.Match(h.Query, "lat=([^&]*)&lng=([^&]*)")).Select(m => m.Groups[1] + "," + m.Groups[2]));
             Assert.Contains("Foreground updating", activity.debugLog);
             Assert.Equal("", activity.GetDetail("launchArgs"));
         }
@@ -89,6 +113,14 @@ namespace Location.Droid.Tests
             WriteData(2, suppressFireUp: true);
             Launch();
             Assert.Single(Device.Browsed);
+
+            // On a slow network the screen comes up before the server answers.
+            WriteData(2, change: d => d.DelayMs = 3000);
+            var watch = Stopwatch.StartNew();
+            Device.Launch<MainActivity>(new Intent(Intent.ActionMain));
+            Assert.InRange(watch.ElapsedMilliseconds, 0, 2000);
+            Device.Idle();
+            Assert.Equal(2, Device.Browsed.Count);
         }
 
         [Fact]
@@ -138,17 +170,21 @@ namespace Location.Droid.Tests
         }
 
         [Theory]
-        [InlineData(28, false)]
-        [InlineData(22, true)]
-        public void WithoutLocationPermissionAsksFromApi23AndStartsNoService(int sdk, bool starts)
+        [InlineData(28, false, false)]
+        [InlineData(22, false, true)]
+        [InlineData(28, true, true)]
+        public void WithoutLocationPermissionAsksFromApi23AndStartsServiceOnlyOnceGranted(int sdk, bool grantWhenAsked, bool starts)
         {
             Device.SdkInt = sdk;
             Device.LocationGranted = false;
+            Device.GrantWhenAsked = grantWhenAsked;
 
-            Launch(Link);
+            MainActivity activity = Launch(Link + "&dbg=1");
+            Fix(1, 2);
 
             Assert.Equal(starts, Device.Services.Any());
-            Assert.Equal(starts ? new string[0] : new[] { "android.permission.ACCESS_FINE_LOCATION" }, Device.Asked);
+            Assert.Equal(sdk < 23 ? new string[0] : new[] { "android.permission.ACCESS_FINE_LOCATION" }, Device.Asked);
+            Assert.Equal(starts ? 1 : 0, Regex.Matches(activity.debugLog, "Foreground updating").Count);
         }
     }
 }
