@@ -227,7 +227,8 @@ namespace Location.Droid.Services
 
             Bug("Lat,Lng For Post: " + slng + ", " + slat);
 
-            // operguid and cid are joined with no separator into the single oid value.
+            // oid is the operguid; the stored cid already begins with "&cid=", so it follows as its own
+            // parameter.
             string postPhrase = "qr=postoperpos&oid="
                     + GetDetail("operguid") + GetDetail("cid") + slat + slng;
 
