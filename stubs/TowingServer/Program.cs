@@ -113,9 +113,10 @@ namespace TowingServer
             return Results.Text(JsonSerializer.Serialize(answer), "application/json");
         }
 
-        static Dictionary<string, object> Reply(string status, string procName, string errorDesc = null)
+        /// <summary>An answer with its status and proc name, the record's other fields from the data file, and an error's description.</summary>
+        static Dictionary<string, object> Reply(string status, string procName, string errorDesc = null, Dictionary<string, object> fields = null)
         {
-            var answer = new Dictionary<string, object> { ["Status"] = status, ["ProcName"] = procName };
+            var answer = new Dictionary<string, object>(fields ?? new Dictionary<string, object>()) { ["Status"] = status, ["ProcName"] = procName };
             if (errorDesc != null) {
                 answer["ErrorDesc"] = errorDesc;
             }
@@ -159,27 +160,21 @@ namespace TowingServer
                     if (company == null) {
                         return Reply("ERR", qr, "Unknown token");
                     }
-                    var login = Reply("ACK", qr);
+                    var login = Reply("ACK", qr, fields: company.Fields);
                     login["encComGUID"] = company.encComGUID;
                     login["GuidSecret"] = company.GuidSecret;
                     login["encTokenID"] = company.tokenid;
                     login["CompanyName"] = company.CompanyName;
-                    foreach (var field in company.Fields ?? new Dictionary<string, object>()) {
-                        login[field.Key] = field.Value;
-                    }
                     return login;
                 case "getcall":
                     Call call = data.Calls.FirstOrDefault(c => c.tokenid == q["tokenid"] && c.cid == q["cid"]);
                     if (call == null) {
                         return Reply("ERR", qr, "Unknown call");
                     }
-                    var found = Reply("ACK", qr);
+                    var found = Reply("ACK", qr, fields: call.Fields);
                     found["encOperGUID"] = call.encOperGUID;
                     found["CallStatus"] = call.CallStatus;
                     found["CycleTime"] = call.CycleTime;
-                    foreach (var field in call.Fields ?? new Dictionary<string, object>()) {
-                        found[field.Key] = field.Value;
-                    }
                     return found;
                 case "postoperpos":
                     Call posted = data.Calls.FirstOrDefault(c => c.encOperGUID == q["oid"]);
