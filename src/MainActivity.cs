@@ -279,8 +279,7 @@ namespace Location.Droid {
         public string ServerPost(string log) {
             try {
                 using WebClient wc = new WebClient();
-                string inData = log;
-                byte[] dataToBePOSTed = Encoding.UTF8.GetBytes(inData);
+                byte[] dataToBePOSTed = Encoding.UTF8.GetBytes(log);
                 byte[] result = wc.UploadData(GetDetail("ServerURL") + "qr=reflectapperr", "POST", dataToBePOSTed);
                 string str = Encoding.UTF8.GetString(result);
                 Console.WriteLine(str);
@@ -435,15 +434,13 @@ namespace Location.Droid {
           //===========================================================
 
         public void StartService() {
-            if ((int)Android.OS.Build.VERSION.SdkInt < 23) {
+            if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.M) {
                 Bug("Calling StartService");
-                var context1 = Android.App.Application.Context;
-                context1.StartService(new Intent(Android.App.Application.Context, typeof(LocationService)));
+                Android.App.Application.Context.StartService(new Intent(Android.App.Application.Context, typeof(LocationService)));
                 this.locationServiceConnection = new LocationServiceConnection(null);
-                var locationServiceIntent1 = new Intent(Android.App.Application.Context, typeof(LocationService));
                 // Bind to local service.
                 Bug("Calling service binding");
-                Android.App.Application.Context.BindService(locationServiceIntent1, locationServiceConnection, Bind.AutoCreate);
+                Android.App.Application.Context.BindService(new Intent(Android.App.Application.Context, typeof(LocationService)), locationServiceConnection, Bind.AutoCreate);
                 App.Current.LocationServiceConnected -= (object sender, ServiceConnectedEventArgs e) =>
                 {
                     Bug("ServiceConnected Event Raised");
@@ -466,13 +463,11 @@ namespace Location.Droid {
             var requiredPermissions = new List<string> { Android.Manifest.Permission.AccessFineLocation  };
             if (CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Android.Content.PM.Permission.Granted) {
                 Bug("Calling StartService");
-                var context2 = Android.App.Application.Context;
-                context2.StartService(new Intent(Android.App.Application.Context, typeof(LocationService)));
+                Android.App.Application.Context.StartService(new Intent(Android.App.Application.Context, typeof(LocationService)));
                 this.locationServiceConnection = new LocationServiceConnection(null);
-                var locationServiceIntent2 = new Intent(Android.App.Application.Context, typeof(LocationService));
                 // Bind to local service.
                 Bug("Calling service binding");
-                Android.App.Application.Context.BindService(locationServiceIntent2, locationServiceConnection, Bind.AutoCreate);
+                Android.App.Application.Context.BindService(new Intent(Android.App.Application.Context, typeof(LocationService)), locationServiceConnection, Bind.AutoCreate);
                 App.Current.LocationServiceConnected -= (object sender, ServiceConnectedEventArgs e) =>
                 {
                     Bug("ServiceConnected Event Raised");
@@ -615,7 +610,6 @@ namespace Location.Droid {
         }
 
         public void HandleLocationChanged(object sender, LocationChangedEventArgs e) {
-            Android.Locations.Location location = e.Location;
             Bug("Foreground updating");
 
             RunOnUiThread(() =>
