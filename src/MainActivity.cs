@@ -548,10 +548,10 @@ namespace Location.Droid {
         public bool CheckFireUp() {
 
             string response = "";
-            string getcallQuery = "qr=suppressfireupapp";
-            Bug("CheckFireUp Query: " + getcallQuery);
+            string fireUpQuery = "qr=suppressfireupapp";
+            Bug("CheckFireUp Query: " + fireUpQuery);
             try {
-                response = ServerGet(getcallQuery);
+                response = ServerGet(fireUpQuery);
             } catch (Exception ex) {
                 Bug("CheckFireUp Failed, Assuming false:" + ex.ToString());
                 return false;
