@@ -128,7 +128,7 @@ namespace Location.Droid.Services
         {
             // From http://developer.android.com/reference/com/google/android/gms/location/LocationListener.html
            
-            locRequest.SetPriority(100);
+            locRequest.SetPriority(LocationRequest.PriorityHighAccuracy);
             // Both the requested and the fastest interval are 10000 ms, so fixes arrive about
             // every 10 seconds; how often the server is posted to is throttled separately in
             // OnLocationChanged.

@@ -94,6 +94,8 @@ namespace Android.Gms.Location
 
     public class LocationRequest : Java.Lang.Object
     {
+        public const int PriorityHighAccuracy = 100;
+
         public LocationRequest SetPriority(int priority)
         {
             return this;
