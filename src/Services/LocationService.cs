@@ -539,13 +539,13 @@ namespace Location.Droid.Services
             Android.Util.Log.Info(logTag, "Now connected to client");
         }
 
-        public void OnConnectionFailed(ConnectionResult bundle)
+        public void OnConnectionFailed(ConnectionResult result)
         {
             // Only logged; updates begin only once a later Connect call reaches OnConnected.
             Android.Util.Log.Info("LocationClient", "Connection failed, attempting to reach google play services");
         }
 
-        public void OnConnectionSuspended(int i)
+        public void OnConnectionSuspended(int cause)
         {
             // Used If The Client Receives Location Then Loses Reception
             Android.Util.Log.Info(logTag, "Connection suspended");
