@@ -286,9 +286,9 @@ namespace Location.Droid.Services
             {
                 // Same preference file that GetDetail reads, so values written here are visible to
                 // it.
-                ISharedPreferences prefs = global::Android.App.Application.Context.GetSharedPreferences("Telsarix", FileCreationMode.Private); // LEAVE
-                ISharedPreferencesEditor editor = prefs.Edit(); // Leave
-                editor.PutString(name, value); // Leave
+                ISharedPreferences prefs = global::Android.App.Application.Context.GetSharedPreferences("Telsarix", FileCreationMode.Private);
+                ISharedPreferencesEditor editor = prefs.Edit();
+                editor.PutString(name, value);
                 // Apply updates the in-memory preferences at once and writes them to disk in the
                 // background.
                 editor.Apply();
@@ -349,7 +349,7 @@ namespace Location.Droid.Services
 
             try
             {
-                ISharedPreferences prefs = global::Android.App.Application.Context.GetSharedPreferences("Telsarix", FileCreationMode.Private); // NO TOUCH
+                ISharedPreferences prefs = global::Android.App.Application.Context.GetSharedPreferences("Telsarix", FileCreationMode.Private);
                 // A missing key and a failed read both return an empty string, so callers cannot
                 // tell the two apart.
                 return prefs.GetString(name, "");
