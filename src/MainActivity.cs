@@ -325,19 +325,21 @@ namespace Location.Droid {
                 dayAndTime = System.DateTime.Now;
             }
         }
+        private string ServerGetRetrying(string query, string failure) {
+            while (true) {
+                try {
+                    return ServerGet(query);
+                } catch (Exception ex) {
+                    Bug(failure + ", Retrying: " + ex.ToString());
+                    this.WaitForRetry();
+                }
+            }
+        }
         public void LoginCompanyAsync(string tokenid, string cid, string prv) {
             string lResponse = "";
             string loginCompanyQuery = "qr=logincompany" + tokenid;
             Bug("logincompany Query: " + loginCompanyQuery);
-            while (true) {
-                try {
-                    lResponse = ServerGet(loginCompanyQuery);
-                    break;
-                } catch (Exception ex) {
-                    Bug("Login Company Failed, Retrying: " + ex.ToString());
-                    this.WaitForRetry();
-                }
-            }
+            lResponse = ServerGetRetrying(loginCompanyQuery, "Login Company Failed");
             Bug("Logincompany Response received");
 
             UnknownResponse lResponseFirstPart = JsonConvert.DeserializeObject<UnknownResponse>(lResponse);
@@ -379,15 +381,7 @@ namespace Location.Droid {
             string response = "";
             string getcallQuery = "qr=getcall" + tokenid + cid + prv;
             Bug("getcall Query: " + getcallQuery);
-            while (true) {
-                try {
-                    response = ServerGet(getcallQuery);
-                    break;
-                } catch (Exception ex) {
-                    Bug("Get Call Failed, Retrying: " + ex.ToString());
-                    this.WaitForRetry();
-                }
-            }
+            response = ServerGetRetrying(getcallQuery, "Get Call Failed");
 
             Bug("getcall Response: " + response);
             UnknownResponse responseFirstPart = JsonConvert.DeserializeObject<UnknownResponse>(response);
