@@ -1,7 +1,7 @@
 /*
  * Stands in for the towing server on this machine: serves /appserver and /sandbox/appserver over
  * HTTPS on 127.0.0.1:443 for www.towing.example, with a self-signed certificate made at start and
- * written to CertificatePath. Its data, the answers' delay included, is read from a JSON file on each
+ * written to CertificatePath. Its data, the answers' delay included, is read from a JSON file once per
  * request; what it receives is printed and kept in Hits.
  */
 using System;
@@ -79,7 +79,12 @@ namespace TowingServer
             builder.Logging.ClearProviders();
             builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, 443, listen => listen.UseHttps(certificate)));
             WebApplication app = builder.Build();
-            app.Use(async (context, next) => { await Task.Delay(Load().DelayMs); await next(); });
+            app.Use(async (context, next) => {
+                Data data = Load();
+                context.Items[typeof(Data)] = data;
+                await Task.Delay(data.DelayMs);
+                await next();
+            });
             foreach (string path in new[] { "/appserver", "/sandbox/appserver" }) {
                 app.MapGet(path, (HttpRequest request) => Answer(Get(request)));
                 app.MapPost(path, async (HttpRequest request) => Answer(await Post(request)));
@@ -143,7 +148,7 @@ namespace TowingServer
             string qr = q["qr"];
             string query = request.QueryString.Value.TrimStart('?');
             Record(request, qr, query, null);
-            Data data = Load();
+            var data = (Data)request.HttpContext.Items[typeof(Data)];
 
             // The signed text is the query before &hmac=; an empty hcid signs with an empty key.
             int at = query.IndexOf("&hmac=");
